@@ -41,8 +41,6 @@ namespace Subassembly
                 if (dt1 < dt2)
                     bRecompile = true;
             }
-            else
-                return;
 
             if (bRecompile)
             {
@@ -78,7 +76,7 @@ namespace Subassembly
 
                 _subassemblyProxy = Activator.CreateInstance(type);
             }
-            catch (Exception) { }
+            catch (Exception e) { throw new ApplicationException("Failed to load the proxy!", e); }
         }
 
         private static void CompileCodes(String sourceCodes, String[] assembliesReferenced, String outputDLLPath)

@@ -62,6 +62,8 @@ namespace Tests
             Assert.Equal("Draw" + Line + "\n", Run("Draw"));
             System.IO.File.SetLastWriteTime(Template, DateTime.Now.AddHours(1));
             Assert.Equal("Draw" + Line.Replace(".xaml", ".changed") + "\n", Run("Draw"));
+            System.IO.File.Delete(Template);
+            Assert.Equal("Draw" + Line.Replace(".xaml", ".changed") + "\n", Run("Draw"));
         }
 
         [Fact]
