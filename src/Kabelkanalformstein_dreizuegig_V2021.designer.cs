@@ -97,7 +97,7 @@ namespace Subassembly
             finally
             {
                 if (provider != null)
-                    ((IDisposable)provider).Dispose();
+                    provider.Dispose();
             }
         }
 
