@@ -49,10 +49,7 @@ namespace Subassembly
                 sourceCodes = sourceCodes.Replace("%XamlFileName_Proxy%", "892e49e2942043ea8195ef4d97790572");
                 sourceCodes = sourceCodes.Replace("%Version_Proxy%", "13.0.1361.0");
 
-                String refDll1 = "System.Windows.Forms.dll";
-                String refDll2 = "Microsoft.CSharp.dll";
-                String refDll3 = "System.dll";
-                String[] referencedAssemblies = new String[] { refDll1, refDll2, refDll3 };
+                String[] referencedAssemblies = new String[] { "System.Windows.Forms.dll", "Microsoft.CSharp.dll", "System.dll" };
 
                 if (System.IO.File.Exists(dllFile)) 
                     System.IO.File.Delete(dllFile);
