@@ -25,8 +25,8 @@ namespace Subassembly
             String directory = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             String dllFile = System.IO.Path.Combine(directory, "892e49e2942043ea8195ef4d97790572_Proxy.dll");
 
-            String executetableDirectory = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
-            String szTemplate = System.IO.Path.Combine(executetableDirectory, "ProxyDllTemplate.tpl");
+            String executableDirectory = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
+            String szTemplate = System.IO.Path.Combine(executableDirectory, "ProxyDllTemplate.tpl");
 
             Boolean bRecompile = false;
 
